@@ -123,9 +123,8 @@ public class MessageBoxManager : MonoBehaviourSingleton<MessageBoxManager>
     {
         if (!endedDisplaying)
         {
-            // Paced by delayBetweenLetters; the punctuation-adjusted currentDelayBetweenLetters is
-            // computed but this check doesn't use it.
-            if (Time.time > lastLetterShownTime + delayBetweenLetters)
+            // Paced by currentDelayBetweenLetters, which ShowLetter lengthens after punctuation.
+            if (Time.time > lastLetterShownTime + currentDelayBetweenLetters)
             {
                 ShowLetter();
                 lettersShown++;
