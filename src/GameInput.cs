@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public static class GameInput
 {
-    private static float fakePressedOKTime = 0;
+    private static float fakePressedOKTime = -1;
 
     public static void FakePressOK()
     {
