@@ -149,6 +149,7 @@ public static class Scene
         Talk(choice.transform.GetChild(1), "Yummy.");
         Node<LoveChangeNode>(choice.transform.GetChild(2)).positive = false;
         Talk(choice.transform.GetChild(2), "Boring...");
+        Node<StandUpWomanNode>(first);
         Talk(first, "You are so sweet.").enterConditions.minLove = 0.5f;
         Talk(first, "See you later!", 3);
 
@@ -162,7 +163,6 @@ public static class Scene
         Node<StopMusicNode>(second);
         Node<SwapWomanTalkingNode>(second);
         Node<SwapWomanTalkingNode>(second);
-        Node<StandUpWomanNode>(second);
         Node<PlaySoundNode>(second).soundName = "giggle";
 
         Transform last = Make("Scenario3", prefabs);
