@@ -199,6 +199,7 @@ public class GameTests
         Assert.Equal(true, Woman("talking"));
         Run("wait 0.1");
         Assert.Equal(false, Woman("talking"));
+        Assert.Contains("giggle", Sounds());
         Assert.NotNull(Menu);
     }
 
