@@ -31,6 +31,10 @@ public class ChoiceBoxManager : MonoBehaviourSingleton<ChoiceBoxManager>
 		choice1Button.GetComponentInChildren<Text> ().text = choice1;
 		choice2Button.GetComponentInChildren<Text> ().text = choice2;
 		ShowAll ();
+		// An empty option has no branch to play, so its button stays hidden.
+		choice0Button.gameObject.SetActive (!string.IsNullOrEmpty (choice0));
+		choice1Button.gameObject.SetActive (!string.IsNullOrEmpty (choice1));
+		choice2Button.gameObject.SetActive (!string.IsNullOrEmpty (choice2));
 		// Reset after showing so a click from an earlier choice isn't read as the answer to this
 		// one.
 		choosenOption = -1;

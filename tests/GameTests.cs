@@ -156,6 +156,16 @@ public class GameTests
     }
 
     [Fact]
+    public void AnEmptyOptionShowsNoButton()
+    {
+        Object.FindObjectOfType<ChoiceNode>().option2 = string.Empty;
+        Next();
+        Next();
+        Assert.True(MonoBehaviourSingleton<ChoiceBoxManager>.get.choice1Button.gameObject.activeSelf);
+        Assert.False(MonoBehaviourSingleton<ChoiceBoxManager>.get.choice2Button.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void ANodeAboveBettysLoveIsSkippedAndTheNextTalkPlaysTheNextScenario()
     {
         FirstTalk("Movies");
