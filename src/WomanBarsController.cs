@@ -62,8 +62,8 @@ public class WomanBarsController : MonoBehaviourSingleton<WomanBarsController>
 		health = value;
 		healthBarMask.localScale = new Vector3(1f, value, 1f);
 		// Front gets the inverse scale so its image stays full size inside the mask, e.g. 0.5
-		// gives 2.
-		healthBarFront.localScale = new Vector3(1f, 1/value, 1f);
+		// gives 2; an empty mask hides it, so it keeps scale 1 there.
+		healthBarFront.localScale = new Vector3(1f, value > 0f ? 1/value : 1f, 1f);
 
 		// animator variations
 		if(value == 1f)
@@ -89,8 +89,8 @@ public class WomanBarsController : MonoBehaviourSingleton<WomanBarsController>
 		value = Mathf.Clamp(value, 0f, 1f);
 		love = value;
 		loveBarMask.localScale = new Vector3(value, 1f, 1f);
-		// Same inverse scaling as health; love starts at 0, so the front scale is infinite then.
-		loveBarFront.localScale = new Vector3(1/value, 1f, 1f);
+		// Same inverse scaling as health, scale 1 at 0.
+		loveBarFront.localScale = new Vector3(value > 0f ? 1/value : 1f, 1f, 1f);
 	}
 
 	public float GetLove()

@@ -211,11 +211,15 @@ public class GameTests
         Assert.Equal(false, Woman("talking"));
         Assert.Contains("giggle", Sounds());
         Assert.NotNull(Menu);
+        Run("wait 16");
+        Assert.Equal(0f, Bars.health);
+        Assert.Equal(1f, Bars.healthBarFront.localScale.y);
     }
 
     [Fact]
     public void ThrowingAPresentRaisesLoveAndHurtsHer()
     {
+        Assert.Equal(1f, Bars.loveBarFront.localScale.x);
         PlayerData.ItemInfo flowers = Player.GetItems()[1];
         Player.AddItem(flowers.sprite);
         Assert.Equal(1, flowers.amount);
