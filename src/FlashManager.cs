@@ -14,6 +14,7 @@ public class FlashManager : MonoBehaviourSingleton<FlashManager>
 
 	public void ShowFlash()
 	{
+		fadeOut = false;
 		flashImage.color = Color.white;
 	}
 

@@ -334,6 +334,9 @@ public class GameTests
         Assert.InRange(flash.flashImage.color.a, 0.4f, 0.6f);
         Run("wait 1.1");
         Assert.Equal(0f, flash.flashImage.color.a);
+        flash.ShowFlash();
+        Run("wait 0.1");
+        Assert.Equal(1f, flash.flashImage.color.a);
     }
 
     [Fact]
