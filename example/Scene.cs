@@ -87,6 +87,7 @@ public static class Scene
         ChoiceUI menu = Add<ChoiceUI>("ActivityUI", prefabs);
         menu.talkingRoomScreen = Button("Talk", menu.transform);
         menu.trainingIntScreen = Button("Train", menu.transform);
+        menu.trainingCharScreen = Button("Charisma", menu.transform);
         menu.workingScreen = Button("Work", menu.transform);
         menu.shoppingScreen = Button("Shop", menu.transform);
         menu.sleepingScreen = Button("Sleep", menu.transform);
@@ -113,6 +114,8 @@ public static class Scene
         Button("Work", workUI);
         flow.workingScreen = Working("Working", prefabs, desk, workUI, false);
         flow.trainingIntScreen = Working("TrainingInt", prefabs, desk, workUI, true);
+        // The scripts hold no charisma reward: this screen is the training minigame.
+        flow.trainingCharScreen = Working("TrainingChar", prefabs, desk, workUI, true);
 
         ShopUI shopUI = Add<ShopUI>("ShopUI", prefabs);
         shopUI.returnButton = Button("Return", shopUI.transform);

@@ -25,9 +25,9 @@ public class ChoiceUI : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // trainingCharScreen has no listener here, so GoToChar is never reached from this class.
         talkingRoomScreen.onClick.AddListener(GoToTalk);
         trainingIntScreen.onClick.AddListener(GoToInt);
+        trainingCharScreen.onClick.AddListener(GoToChar);
         workingScreen.onClick.AddListener(GoToWork);
         shoppingScreen.onClick.AddListener(GoToShop);
         sleepingScreen.onClick.AddListener(GoToSleep);

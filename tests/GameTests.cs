@@ -242,6 +242,8 @@ public class GameTests
         Assert.True(Menu.popupGOButton.gameObject.activeSelf);
         Click("Return");
         Assert.False(Menu.popupGameObject.activeSelf);
+        Click("Charisma");
+        Assert.Equal("Raise CHARISMA?\n(cost 2 STAMINA)", Menu.popupText.text);
         Click("Shop");
         Assert.Equal("Buy presents?", Menu.popupText.text);
         Stats.UseStamina(3);
