@@ -11,6 +11,7 @@ public class FlowManager : MonoBehaviourSingleton<FlowManager>
 	public GameObject sleepingScreen;
 
 	private State currentScreen = null;
+	private GameObject currentScreenRoot = null;
 	private Canvas foundCanvas;
 
 	void Start ()
@@ -39,10 +40,13 @@ public class FlowManager : MonoBehaviourSingleton<FlowManager>
 		{
 			currentScreen.FinishState();
 			Object.Destroy(currentScreen.gameObject);
+			// The instantiated root too, where the State sat on a child of it.
+			Object.Destroy(currentScreenRoot);
 		}
 
 		// spawn new screen
 		GameObject newScreenObj = Instantiate(prefab) as GameObject;
+		currentScreenRoot = newScreenObj;
 		// The prefab must contain a State on itself or a child, or the next lines fail.
 		currentScreen = newScreenObj.GetComponentInChildren<State>();
 		currentScreen.transform.SetParent(foundCanvas.transform, false);
