@@ -45,7 +45,7 @@ public class FlowManager : MonoBehaviourSingleton<FlowManager>
 		}
 
 		// spawn new screen
-		GameObject newScreenObj = Instantiate(prefab) as GameObject;
+		GameObject newScreenObj = Instantiate(prefab);
 		currentScreenRoot = newScreenObj;
 		// The prefab must contain a State on itself or a child, or the next lines fail.
 		currentScreen = newScreenObj.GetComponentInChildren<State>();

@@ -15,7 +15,7 @@ public class ScenariosManager : MonoBehaviourSingleton<ScenariosManager>
 	{
 		Scenario prefab = GetPrefab();
 
-		playingScenario = (Instantiate(prefab.gameObject) as GameObject).GetComponent<Scenario>();
+		playingScenario = Instantiate(prefab.gameObject).GetComponent<Scenario>();
 		playingScenario.Execute();
 
 		scenariosPlayed++;

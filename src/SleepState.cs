@@ -14,7 +14,7 @@ public class SleepState : State
 
 	public override void StartState()
 	{
-		spawnedUI = Object.Instantiate(uiPrefab) as GameObject;
+		spawnedUI = Object.Instantiate(uiPrefab);
 		spawnedUI.transform.SetParent(Object.FindObjectOfType<Canvas>().transform, false);
 		// Places the panel just below the last two canvas children, so those stay drawn on top of
 		// it.

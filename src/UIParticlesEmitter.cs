@@ -83,7 +83,7 @@ public class UIParticlesEmitter : MonoBehaviour
 		for(int i = 0; i < particlesAtOnce; i++)
 		{
 			// prepare particle
-			GameObject go = Object.Instantiate(particlePrefab) as GameObject;
+			GameObject go = Object.Instantiate(particlePrefab);
 			go.transform.SetParent(this.transform);
 			go.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
 			if(randomDirection)
