@@ -199,13 +199,13 @@ public class MessageBoxManager : MonoBehaviourSingleton<MessageBoxManager>
             go.transform.FindChild("Amount").GetComponent<Text>().text = info.amount.ToString();
             // Locals copied per iteration so each button's lambda captures its own item and row.
             PlayerData.ItemInfo thatItemInfo = info;
-            Transform ohThatTransform = go.transform;
-            Button button = go.gameObject.GetComponentInChildren<Button>();
+            Transform thatTransform = go.transform;
+            Button button = go.GetComponentInChildren<Button>();
             // The Money row is reused across spawns, so old listeners are cleared before adding a
             // new one.
             button.onClick.RemoveAllListeners();
-            button.onClick.AddListener(() => OnClickItem(thatItemInfo, ohThatTransform));
-            go.gameObject.SetActive(true);
+            button.onClick.AddListener(() => OnClickItem(thatItemInfo, thatTransform));
+            go.SetActive(true);
         }
     }
 
