@@ -229,7 +229,7 @@ public class MessageBoxManager : MonoBehaviourSingleton<MessageBoxManager>
     void PlayHitSound()
     {
         // Int Random.Range excludes the upper bound, so this plays "pain1" to "pain3".
-        MonoBehaviourSingleton<AudioManager>.get.PlaySound("pain" + Mathf.RoundToInt(UnityEngine.Random.Range(1, 4)));
+        MonoBehaviourSingleton<AudioManager>.get.PlaySound("pain" + UnityEngine.Random.Range(1, 4));
     }
     
     private void DestroyItems()
