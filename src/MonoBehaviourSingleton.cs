@@ -7,10 +7,6 @@ using UnityEngine;
 public class MonoBehaviourSingleton<T> : MonoBehaviour where T : MonoBehaviour
 {
 	protected static T instance;
-	
-	static MonoBehaviourSingleton()
-	{
-	}
 
     public static T get
     {
