@@ -4,7 +4,7 @@ public class TalkingState : State
 {
 	public override void StartState()
 	{
-		// Money is reset before the scenario spawns, so each talk starts from a fresh count.
+		// Brings the item list's counts, money included, up to date before the scenario spawns.
 		MonoBehaviourSingleton<MessageBoxManager>.get.ResetMoney();
 		MonoBehaviourSingleton<ScenariosManager>.get.SpawnAppropriateScenario();
 		// Hidden again in FinishState, so the talking UI shows only during this state.
