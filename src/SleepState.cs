@@ -16,8 +16,7 @@ public class SleepState : State
 	{
 		spawnedUI = Object.Instantiate(uiPrefab);
 		spawnedUI.transform.SetParent(Object.FindObjectOfType<Canvas>().transform, false);
-		// Places the panel just below the last two canvas children, so those stay drawn on top of
-		// it.
+		// Puts the panel just under the canvas child that was last, keeping that child drawn on top.
 		spawnedUI.transform.SetSiblingIndex(spawnedUI.transform.parent.childCount - 2);
 
 		startTime = Time.time;

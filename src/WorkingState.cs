@@ -31,7 +31,7 @@ public class WorkingState : State
 
 		spawnedUi = Instantiate<GameObject>(uiPrefab);
 		spawnedUi.transform.SetParent(Object.FindObjectOfType<Canvas>().transform, false);
-		// Same ordering as the sleep panel: the last two canvas children stay above this UI.
+		// Same ordering as the sleep panel: the canvas child that was last stays above this UI.
 		spawnedUi.transform.SetSiblingIndex(spawnedUi.transform.parent.childCount - 2);
 
 		startTime = Time.time;
